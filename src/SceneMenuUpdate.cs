@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class SceneMenuUpdate : MonoBehaviour
+{	
+	public GameObject ExitB;
+	public GameObject BackB;
+	public GameObject PlayB;
+	public GameObject SettingsB;
+	public GameObject SoundEnB,SoundDisB;
+	public GameObject MusicEnB,MusicDisB;
+
+	public Transform BT;
+	public Transform ET;
+		
+	public UILabel Scor;
+	public UILabel Tim;
+	
+	void Start () 
+	{
+		// These keys are "Score" and "Time", not PlayerPrefsController.KeyPrefsScore ("score").
+		// PlayerPrefs keys are case-sensitive.
+		Scor.text = "" + PlayerPrefs.GetInt("Score");
+		Tim.text = "" + PlayerPrefs.GetFloat("Time").ToString("00.00");
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+	
+	public void SettingsMethod()
+	{
+	}
+	
+	public void BackMethod()
+	{
+	}
+	
+	public void SoundEnabledMethod()
+	{
+	}
+	
+	public void SoundDisabledMethod()
+	{
+	}
+	
+	public void MusicEnabledMethod()
+	{
+	}
+	
+	public void MusicDisabledMethod()
+	{
+	}
+}
