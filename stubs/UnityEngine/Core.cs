@@ -11,7 +11,13 @@ namespace UnityEngine
     {
         internal bool destroyed;
         internal bool keepOnLoad;
-        public string name { get; set; }
+        string objectName;
+        /// <summary>A component's name is its object's.</summary>
+        public string name
+        {
+            get { return this is Component c && c.gameObject != null ? c.gameObject.name : objectName; }
+            set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else objectName = value; }
+        }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
         public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -24,6 +30,12 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
+
+        /// <summary>Active components of that type, in creation order.</summary>
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            return Engine.all.Where(c => type.IsInstanceOfType(c) && !c.destroyed && c.gameObject.activeInHierarchy).ToArray();
+        }
 
         internal Object CloneShallow() { return (Object)MemberwiseClone(); }
 
@@ -78,7 +90,6 @@ namespace UnityEngine
                 if (GetComponent(r.type) == null) AddComponent(r.type);
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
             Engine.Added(c);
             return c;
@@ -99,6 +110,11 @@ namespace UnityEngine
             if (!includeInactive && !go.activeInHierarchy) return;
             found.AddRange(go.GetComponents<T>());
             foreach (Transform child in go.transform) Collect(child.gameObject, found, includeInactive);
+        }
+
+        public static GameObject Find(string name)
+        {
+            return Engine.objects.FirstOrDefault(g => !g.destroyed && g.name == name && g.activeInHierarchy);
         }
 
         public static GameObject FindWithTag(string tag)
