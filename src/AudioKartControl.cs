@@ -16,7 +16,6 @@ public class AudioKartControl : MonoBehaviour
     void Start()
     {
         m_CarController = GetComponent<UnityStandardAssets.Vehicles.Car.CarController>();
-        SoundOnScene = SetUpEngineAudioSource(SoundEngineKart);
     }
 
     void Update()
@@ -25,13 +24,17 @@ public class AudioKartControl : MonoBehaviour
 
         float revsRangeFromClip = m_CarController.speed;
 
-        // At 1.2 or below, every AudioSource on this object is destroyed, not only the engine one.
-        // Between 1.2 and 1.5 nothing changes.
-        if (revsRangeFromClip <= 1.2f)
+        // At 1.2 or below, every AudioSource on this object is destroyed, not only the engine one,
+        // and at 1.5 or more the engine sound starts again. Between 1.2 and 1.5 nothing changes.
+        if (revsRangeFromClip <= 1.2f && _isStart)
         {
             StopSound();
         }
-        if (revsRangeFromClip >= 1.5f)
+        if (revsRangeFromClip >= 1.5f && !_isStart)
+        {
+            StartSound();
+        }
+        if (revsRangeFromClip >= 1.5f && _isStart)
         {
             // ULerp(1, 2, speed) equals 1 + speed, so here it is at least 2.5 and Min brings it to
             // 1. For example, speed 1.5 gives 2.5, then 1, then a pitch of 1.5.

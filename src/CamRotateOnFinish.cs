@@ -66,6 +66,10 @@ public class CamRotateOnFinish : MonoBehaviour
             if (isPlayerWin)
             {
                 Player.MyLevel = progressLevel;
+                if (_Score > BestScore)
+                {
+                    PlayerPrefs.SetInt("Score", _Score);
+                }
                 PlayerPrefsController.SaveScore(PlayerPrefsController.KeyPrefsScore, _Score);
                 PlayerPrefsController.SaveProgressLevel(PlayerPrefsController.KeyPrefsProgressToLevel, progressLevel);
                 PlayerPrefsController.SaveMyLevel(PlayerPrefsController.KeyPrefsMyLevel, _Level);
@@ -185,13 +189,18 @@ public class CamRotateOnFinish : MonoBehaviour
         {            
             isTrigger = true;
 
+            // The race time is taken here, before the win animation drains Player.Timer.
+            if (Player.Timer < BestTime)
+            {
+                PlayerPrefs.SetFloat("Time", Player.Timer);
+            }
+
                      NGameMenu.Instance.OnWon();                       
             for (int i = 0; i < GroupBtnTemplate.Length;i++){
                 GroupBtnTemplate[i].SetActive(false); 
             }
-            // The next-level button is hidden only when the selected task index equals the task
-            // count.
-            if (DataTasksForRace.ListTasks.Count != MenuSelectControl.NumberSelectTask)
+            // The next-level button is hidden on the last task.
+            if (DataTasksForRace.ListTasks.Count - 1 != MenuSelectControl.NumberSelectTask)
             {
                 BtnNextLevel.SetActive(true);
             }

@@ -25,10 +25,9 @@ public class CheackPoint : MonoBehaviour
 
     void OnTriggerEnter(Collider Col)
     {
-        // && binds tighter than ||, so a "PartKartForColor" collider always passes, while "Player"
-        // needs the next number in order.
-        if (Col.gameObject.tag == "Player" && NumberCheckPoint + 1 == _Number || 
-            Col.gameObject.tag == "PartKartForColor")//если номер чекпоинта = порядковому
+        // Either the kart or its coloured part counts, and only for the next number in order.
+        if ((Col.gameObject.tag == "Player" || Col.gameObject.tag == "PartKartForColor") &&
+            NumberCheckPoint + 1 == _Number)//если номер чекпоинта = порядковому
         {
             NumberCheckPoint++;//прибавляем к цифре прохождения
 

@@ -31,18 +31,26 @@ public class SceneMenuUpdate : MonoBehaviour
 	
 	public void SettingsMethod()
 	{
+		NMenu.Instance.State = NMenu.NMenuState.Settings;
 	}
 	
 	public void BackMethod()
 	{
+		NMenu.Instance.State = NMenu.NMenuState.Main;
 	}
 	
 	public void SoundEnabledMethod()
 	{
+		UserSettings.SoundEnabled = true;
+		SoundEnB.SetActive(false);
+		SoundDisB.SetActive(true);
 	}
 	
 	public void SoundDisabledMethod()
 	{
+		UserSettings.SoundEnabled = false;
+		SoundDisB.SetActive(false);
+		SoundEnB.SetActive(true);
 	}
 	
 	public void MusicEnabledMethod()

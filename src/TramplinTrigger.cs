@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Slows time to 0.3 when the player enters the jump trigger. Only the first Player or AiCar1 entry
+/// Slows time to 0.3 when the player enters the jump trigger. Only the first Player or AICar1 entry
 /// counts.
 /// </summary>
 public class TramplinTrigger : MonoBehaviour
@@ -44,7 +44,7 @@ public class TramplinTrigger : MonoBehaviour
 			A++;
 		}
 
-		if(Col.tag == "AiCar1" && A == 1)
+		if(Col.tag == "AICar1" && A == 1)
 		{
 			A++;
 		}
