@@ -52,6 +52,11 @@ static class GameScene
         Obj("PanelShowSpeed", hud, tag: "PanelShowSpeed");
         Obj("PanelShowScore", hud, tag: "PanelShowScore");
 
+        CustomAudioSource ambience = Add<CustomAudioSource>("TrackAmbience");
+        ambience.AutoPlay = ambience.CustomLoop = true;
+        ambience.LoopInterval = 5f;
+        ambience.LoopSounds = new[] { Clip("Birds"), Clip("Wind") };
+
         TrackControl tracks = Add<TrackControl>("TrackControl");
         tracks._MainCamera = camera;
 

@@ -21,6 +21,9 @@ static class MenuScenes
         sound.Clips = new[] { Clip("compl"), Clip("Hit") };
         DataHolders();
         Add<NMenu>("NMenu");
+        CustomAudioSource ambience = Add<CustomAudioSource>("MenuAmbience");
+        ambience.AutoPlay = true;
+        ambience.GetComponent<AudioSource>().clip = Clip("MenuAmbience");
         Transform ui = Obj("UI Root").transform;
 
         GameObject exit = Obj("BtnExit", ui);

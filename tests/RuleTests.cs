@@ -8,14 +8,14 @@ public class RuleTests
     [Fact]
     public void TaggedValuesReplaceInsideTheirTagPrependMissingOnesAndSurviveAReload()
     {
-        Fresh.Empty();
+        Play.Start();
         string key = PlayerPrefsController.KeyPrefsModifKart[0];
         PlayerPrefsController.SaveModificationKart_engine(key, "107");
         PlayerPrefsController.SaveModificationKart_mass(key, "188");
         PlayerPrefsController.SaveModificationKart_engine(key, "119");
         Assert.Equal("<mass>188</mass><engine>119</engine>", PlayerPrefs.GetString(key));
 
-        Engine.Boot(typeof(Player).Assembly, "empty");
+        Play.Restart();
         Assert.Equal(119f, PlayerPrefsController.GetModifEngine(key));
         Assert.Equal(188f, PlayerPrefsController.GetModifMass(key));
         Assert.Equal(-1f, PlayerPrefsController.GetModifBoost(key));
@@ -24,7 +24,7 @@ public class RuleTests
     [Fact]
     public void StringRGBAtoCOLORReadsBothDecimalMarksAndTheEmptyString()
     {
-        Fresh.Empty();
+        Play.Start();
         var control = new GameObject("select").AddComponent<MenuSelectControl>();
         var colour = new Color(1f, 0.5f, 0f, 1f);
         Assert.Equal(colour, control.StringRGBAtoCOLOR(colour.ToString()));
