@@ -95,7 +95,7 @@ static class GameScene
         for (int i = 0; i < 5; i++) input.Pedali[i] = Obj("Pedal" + (i + 1), gui._TypeControls[0].transform);
         input.NewControl_LR = new[] { Obj("BtnLeft", gui._TypeControls[1].transform), Obj("BtnRight", gui._TypeControls[1].transform) };
 
-        SelectControl select = Add<SelectControl>("SelectControl", menu.WdgtPause.transform);
+        SelectControl select = Add<SelectControl>("SelectControl", hud);
         select.WdgtControl = Obj("WdgtControl", menu.WdgtPause.transform);
         select.TypeContr1 = Obj("TypeContr1", select.WdgtControl.transform, -1f).transform;
         select.TypeContr2 = Obj("TypeContr2", select.WdgtControl.transform, 1f).transform;
@@ -116,7 +116,7 @@ static class GameScene
         Add<MovementArrowDirect>(arrow._Arrow3D);
 
         // The win screen that every finish shares.
-        GameObject winner = Obj("WdgtWinner", hud);
+        GameObject winner = Off(Obj("WdgtWinner", hud));
         GameObject winCam = Off(Obj("WinCamera"));
         UILabel winTime = Label("LblWinTime", winner.transform), winScore = Label("LblWinScore", winner.transform), winLevel = Label("LblWinLevel", winner.transform);
         UISprite winLevelBar = Add<UISprite>("WinLevelBar", winner.transform);
@@ -235,8 +235,8 @@ static class GameScene
         Add<TramplinTrigger>(jump);
 
         // An AI kart coming the other way, which respawns at XXX once it is stuck at the far wall.
-        Obj("XXX", root, -1.5f, 0.5f, 280, "XXX");
-        AiKart(root, new Vector3(-1.5f, 0.5f, 280), new[] { new Vector3(-1.5f, 0, 280), new Vector3(-1.5f, 0, -30) });
+        Obj("XXX", root, -1.5f, 0.5f, 260, "XXX");
+        AiKart(root, new Vector3(-1.5f, 0.5f, 260), new[] { new Vector3(-1.5f, 0, 260), new Vector3(-1.5f, 0, -30) });
         return track;
     }
 

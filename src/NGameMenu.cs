@@ -26,9 +26,9 @@ public class NGameMenu : MonoBehaviour
         Instance = this;
     }
 
-    void Update()
+    void LateUpdate()
     {
-        // Resume goes back to Hide, so the race picks up again here on the next frame.
+        // Resume goes back to Hide, so every Update sees Hide for a frame before the race goes on.
         if (State == NGameMenuState.Hide && TutorialControl.isControlOnPlayer)
         {
             State = NGameMenuState.Game;

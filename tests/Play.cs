@@ -38,7 +38,7 @@ static class Play
     /// <summary>Through the selection to a started race on that track and task.</summary>
     public static void Race(int track, int task, params string[] prefs)
     {
-        Select(prefs.Concat(new[] { "mylevel=10", "slide1=<track>" + track + "</track><task>" + task + "</task>" }).ToArray());
+        Select(prefs.Concat(new[] { "slide1=<track>" + track + "</track><task>" + task + "</task>" }).ToArray());
         for (int i = 0; i < 3; i++) Click("MenuSelectControl.ClickNextStep");
         Click("TutorialControl.ClickStartGame");
     }
