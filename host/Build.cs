@@ -66,13 +66,15 @@ static class Build
     public static AudioClip Clip(string name) { return AudioClip.Create(name, 44100, 1, 44100, false); }
 
     /// <summary>
-    /// Gives every public reference the scene left empty a blank placeholder under its component:
+    /// Gives every public reference of the game's scripts that the scene left empty a blank
+    /// placeholder under its component:
     /// an object, a widget, a clip; an empty array gets three.
     /// </summary>
     public static void FillUnassigned()
     {
         foreach (Component c in made.ToArray())
         {
+            if (c.GetType().Assembly != typeof(Player).Assembly) continue;
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (f.FieldType.IsArray && Placeable(f.FieldType.GetElementType()))

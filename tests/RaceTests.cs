@@ -145,7 +145,8 @@ public class RaceTests
         Play.Wait(1.2f);
         Assert.Equal("3", Play.Text("LblTimerOut"));
         Play.Wait(3);
-        Assert.True(Vector3.Distance(Along(0, 10), kart.transform.position) < 0.5f);
+        Assert.Equal(Along(0, 10), kart.transform.position);
+        Assert.Equal(Vector3.forward, kart.transform.forward);
         Assert.False(Play.Obj("LblTimerOut").GetComponent<UILabel>().enabled);
     }
 
