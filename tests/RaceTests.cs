@@ -235,7 +235,7 @@ public class RaceTests
         Play.Track().GetComponentInChildren<BackDrive>().transform.position = Along(-1.5f, 275);
         Play.Wait(1);
         kart.transform.position = Along(0, 260);
-        Play.DriveUntil(() => kart.transform.position.z > 275, 3);
+        Play.DriveUntil(() => Time.timeScale < 1f || kart.transform.position.z > 272, 3);
         Assert.Equal(1f, Time.timeScale);
 
         kart.GetComponent<BackDrive>().vpililsya = true;
