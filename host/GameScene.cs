@@ -64,7 +64,7 @@ static class GameScene
         Transform prefabs = Off(Obj("Prefabs")).transform;
         GameObject sparks = Obj("Iskri", prefabs);
         Add<Iskri>(sparks);
-        UILabel timeLabel = Label("LblTime", hud), scoreLabel = Label("LblScore", hud);
+        UILabel timeLabel = Label("LblTime", hud);
         gui.ListKarts = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
@@ -76,7 +76,6 @@ static class GameScene
             player.CarCamera = camera;
             player.Part = sparks;
             player.TimeLabel = timeLabel;
-            player.ScoreLabel = scoreLabel;
             player.ComboSlider = gui.SprtForegionMission;
             Add<AudioKartControl>(kart).SoundEngineKart = Clip("KartEngine");
             Add<DetectPlayerOn>(kart);
