@@ -132,11 +132,19 @@ namespace UnityEngine
         internal static void HierarchyChanged(GameObject go, bool nowActive)
         {
             if (loading) return;
-            foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true).Where(m => m.gameObject.activeInHierarchy == nowActive))
+            foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true).Where(m => Follows(m.gameObject, go)))
             {
                 if (nowActive) Wake(mb);
                 else if (mb.enabled && mb.awoken) Send(mb, "OnDisable");
             }
+        }
+
+        /// <summary>Whether the object's activity follows top's: every object between them is active itself.</summary>
+        static bool Follows(GameObject g, GameObject top)
+        {
+            for (Transform t = g.transform; t != top.transform; t = t.parent)
+                if (!t.gameObject.active) return false;
+            return true;
         }
 
         internal static void EnabledChanged(Behaviour b, bool value)
