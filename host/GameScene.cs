@@ -160,9 +160,10 @@ static class GameScene
         Box(track.__TriggerWinLose, 40, 4, 2, true);
 
         // Road under the route, verge beside it, both tops below the karts for DetectPlayerOn's ray.
-        float length = route[route.Length - 1].z > 0 ? 340f : LOOP_SIDE + 40f;
-        float width = type == TrackControl.TypeTrack_Sprint ? 12f : LOOP_SIDE + 40f;
-        float cx = type == TrackControl.TypeTrack_Sprint ? 0f : LOOP_SIDE / 2f;
+        bool sprint = type == TrackControl.TypeTrack_Sprint;
+        float length = sprint ? 340f : LOOP_SIDE + 40f;
+        float width = sprint ? 12f : LOOP_SIDE + 40f;
+        float cx = sprint ? 0f : LOOP_SIDE / 2f;
         Box(Obj("Road", root, cx, -0.6f, length / 2f - 20f, "Track"), width, 1, length);
         Box(Obj("Verge", root, cx, -0.7f, length / 2f - 20f, "NotTrack"), width + 200f, 1, length + 200f);
 
