@@ -40,6 +40,8 @@ static class MenuScenes
         menu.ExitB = exit;
         menu.Scor = Label("LblBestScore", ui);
         menu.Tim = Label("LblBestTime", ui);
+        menu.SoundEnB = Add<UISprite>("SoundEnB", ui).gameObject;
+        menu.SoundDisB = Add<UISprite>("SoundDisB", ui).gameObject;
 
         MenuAnimation anim = Add<MenuAnimation>("MenuAnimation", ui);
         anim.BExit = exit;
@@ -131,7 +133,9 @@ static class MenuScenes
             control.StatKartColor[i] = Add<UISprite>("Colour" + (i + 1), control.WidgetModifColor.transform);
             control.StatKartColor[i].color = paints[i];
         }
-        control.BlockModif = new UISprite[0];
+        // Lock overlays over the three upgrade buttons.
+        control.BlockModif = new UISprite[3];
+        for (int i = 0; i < 3; i++) control.BlockModif[i] = Add<UISprite>("BlockModif" + (i + 1), modif);
         control.IconsModif = new UISprite[0];
         control.UIBlockKart = Obj("UIBlockKart", ui);
         Label("LblKartLevel", control.UIBlockKart.transform);

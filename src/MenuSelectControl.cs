@@ -613,7 +613,7 @@ public class MenuSelectControl : MonoBehaviour
 			{
 				for (var i = 0; i < this.BlockModif.Length; i++)
 				{
-					if (this.StateMenu == enSelectMenuState.ModifKart)
+					if (this.StateMenu == enSelectMenuState.SelectKart)
 					{
 						this.BlockModif[i].enabled = false;
 					}

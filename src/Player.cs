@@ -66,6 +66,8 @@ public class Player : MonoBehaviour
         CountCompl = 0;
         Combo = 0;
         CPScore = 0;
+        ClickBackOnTrack = 0;
+        ScoreModification = 1;
 
         // Kart stats override the CarController only when kart data is loaded; torque is scaled by
         // 1.5.

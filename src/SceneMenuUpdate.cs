@@ -21,6 +21,8 @@ public class SceneMenuUpdate : MonoBehaviour
 		// PlayerPrefs keys are case-sensitive.
 		Scor.text = "" + PlayerPrefs.GetInt("Score");
 		Tim.text = "" + PlayerPrefs.GetFloat("Time").ToString("00.00");
+		SoundEnB.SetActive(!UserSettings.SoundEnabled);
+		SoundDisB.SetActive(UserSettings.SoundEnabled);
 	}
 	
 	// Update is called once per frame

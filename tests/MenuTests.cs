@@ -88,5 +88,10 @@ public class MenuTests
         Play.Click("SceneMenuUpdate.BackMethod");
         Assert.NotNull(Play.Obj("WidgtLevel"));
         Assert.NotNull(Play.Obj("BtnExit"));
+
+        Play.Click("SceneMenuUpdate.SoundDisabledMethod");
+        Play.Restart();
+        Assert.NotNull(Play.Obj("SoundEnB"));
+        Assert.Null(Play.Obj("SoundDisB"));
     }
 }

@@ -120,6 +120,7 @@ public class RaceTests
     [Fact]
     public void Job15RammingAnAiKartScoresWithSparksAndAStuckAiKartRespawns()
     {
+        Player.ScoreModification = 2;
         Play.Race(0, 0);
         GameObject kart = Play.Kart();
         GameObject ai = Play.Track().GetComponentInChildren<BackDrive>().gameObject;

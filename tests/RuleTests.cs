@@ -163,7 +163,7 @@ public class RuleTests
             Play.Kart().transform.position = Play.Track().transform.position + new Vector3(7.5f, 0.5f, 30);
         });
 
-        Player.ClickBackOnTrack = 0;
+        Player.ClickBackOnTrack = 3;
         Lost(4, () =>
         {
             for (int i = 0; i < 3; i++) Play.Click("GUIController.BackOnTrack");

@@ -59,7 +59,10 @@ public class SelectTests
     public void Job7UpgradesCostScoreAndAreRestoredOnTheNextVisit()
     {
         Play.Select("score=1000");
+        Play.Click("ScenaVibora.ArowLeft");
+        Play.Click("ScenaVibora.ArowRight");
         Play.Click("MenuSelectControl.ClickNextStep");
+        Assert.False(Play.Obj("BlockModif1").GetComponent<UISprite>().enabled);
         Play.Click("MenuSelectControl.ClickModifEngine");
         Play.Click("MenuSelectControl.ClickModifBoost");
         Play.Click("MenuSelectControl.ClickModifMass");
