@@ -211,7 +211,8 @@ static class GameScene
             Add<BorderTrigger>(border);
         }
         Box(Obj("WallBehindStart", root, 0, 1, -12, "Walls"), 20, 2, 1);
-        Box(Obj("Ground", root, 0, 1, SPRINT_FINISH + 30, "Zeml9"), 20, 2, 2);
+        // Ground in front of that wall, where the AI kart coming the other way comes to rest.
+        Box(Obj("Ground", root, 0, 1, -10.5f, "Zeml9"), 20, 2, 2);
 
         track.ObjMission_Bonuses = new GameObject[4];
         for (int i = 0; i < 4; i++)
@@ -221,15 +222,7 @@ static class GameScene
             Add<BonusTrigger>(bonus);
             track.ObjMission_Bonuses[i] = bonus;
         }
-        track.ObjMission_Boxes = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            GameObject box = Obj("Box" + (i + 1), root, 1, 0.5f, 45 + 60 * i, "Walls2");
-            Box(box, 1.5f, 1.5f, 1.5f);
-            Add<Rigidbody>(box).isKinematic = true;
-            Add<props>(box);
-            track.ObjMission_Boxes[i] = box;
-        }
+        Boxes(track, 3);
         GameObject jump = Obj("Tramplin", root, 0, 1, 270);
         Box(jump, 12, 3, 2, true);
         Add<TramplinTrigger>(jump);
@@ -258,10 +251,26 @@ static class GameScene
         track.ObjMission_Bonuses = new[] { Obj("Bonus1", root, 0, 0.5f, 100) };
         Box(track.ObjMission_Bonuses[0], 2, 2, 2, true);
         Add<BonusTrigger>(track.ObjMission_Bonuses[0]);
-        track.ObjMission_Boxes = new GameObject[0];
+        Boxes(track, 2);
+        // The respawn point lies past the lap line and the finish, so a respawned kart still has the lap to drive.
+        root.Find("ZZZ").localPosition = new Vector3(0, 0.5f, 40);
         Obj("XXX", root, s, 0.5f, 10, "XXX");
         AiKart(root, new Vector3(s, 0.5f, 10), new[] { new Vector3(s, 0, 10), new Vector3(s, 0, s), new Vector3(0, 0, s), new Vector3(0, 0, 0) });
         return track;
+    }
+
+    /// <summary>Boxes to knock down on the route's first straight.</summary>
+    static void Boxes(DataTrack track, int count)
+    {
+        track.ObjMission_Boxes = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            GameObject box = Obj("Box" + (i + 1), track.__ArrTracks.transform, 1, 0.5f, 45 + 60 * i, "Walls2");
+            Box(box, 1.5f, 1.5f, 1.5f);
+            Add<Rigidbody>(box).isKinematic = true;
+            Add<props>(box);
+            track.ObjMission_Boxes[i] = box;
+        }
     }
 
     static void AiKart(Transform root, Vector3 at, Vector3[] route)

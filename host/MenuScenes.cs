@@ -88,8 +88,10 @@ static class MenuScenes
         ScenaVibora stand = Add<ScenaVibora>("ScenaVibora", ui);
         stand.MasKarts = models;
 
-        GameObject buyIOS = Obj("BtnBuyKart", ui), selectIOS = Obj("BtnSelectKart", ui);
-        GameObject buyMac = Obj("BtnBuyKart_MAC", ui), selectMac = Obj("BtnSelectKart_MAC", ui);
+        // The buy buttons lie in the kart step's widget, so they show on that step only.
+        GameObject widgetStat = Obj("WidgetStat", ui);
+        GameObject buyIOS = Obj("BtnBuyKart", widgetStat.transform), selectIOS = Obj("BtnSelectKart", ui);
+        GameObject buyMac = Obj("BtnBuyKart_MAC", widgetStat.transform), selectMac = Obj("BtnSelectKart_MAC", ui);
         foreach (GameObject b in new[] { buyIOS, selectIOS, buyMac, selectMac }) Add<UISprite>(b);
         DetectGUIPlatform platform = Add<DetectGUIPlatform>("DetectGUIPlatform", ui);
         platform.BtnBuyKart_iOS = buyIOS;
@@ -103,7 +105,7 @@ static class MenuScenes
         control.BtnBuyKart_MAC = buyMac;
         control.BtnSelectKart_MAC = selectMac;
         // Stats of the kart on the stand, and the upgrade and paint widgets.
-        control.WidgetStat = Obj("WidgetStat", ui);
+        control.WidgetStat = widgetStat;
         Transform stat = control.WidgetStat.transform;
         control.LblMaxSpeed = Label("LblMaxSpeed", stat);
         control.LblFullTorqWheels = Label("LblFullTorqWheels", stat);

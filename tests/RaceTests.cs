@@ -115,6 +115,11 @@ public class RaceTests
         Assert.Equal(4, Player.CountCompl);
         Assert.Equal(1f, Play.Obj("SprtMission").GetComponent<UISprite>().fillAmount);
         Assert.Null(Play.Obj("Bonus1"));
+
+        Play.Race(1, 3);
+        Play.DriveUntil(() => Player.Combo == 1, 5);
+        Play.Wait(0.1f);
+        Assert.Equal(0.5f, Play.Obj("SprtMission").GetComponent<UISprite>().fillAmount);
     }
 
     [Fact]
@@ -132,7 +137,8 @@ public class RaceTests
         Assert.Equal(before + 18, Player.Score);
         Assert.NotNull(kart.transform.Find("Iskri(Clone)"));
 
-        ai.transform.position = Along(-1.5f, -9);
+        ai.GetComponent<BackDrive>().enabled = false;
+        ai.transform.position = Along(-1.5f, -7);
         Play.Wait(2.5f);
         Assert.True(ai.transform.position.z > 230f);
     }
@@ -149,6 +155,13 @@ public class RaceTests
         Assert.Equal(Along(0, 10), kart.transform.position);
         Assert.Equal(Vector3.forward, kart.transform.forward);
         Assert.False(Play.Obj("LblTimerOut").GetComponent<UILabel>().enabled);
+
+        Play.Race(1, 0);
+        kart = Play.Kart();
+        Play.DriveUntil(() => Player.CPScore == 1);
+        kart.transform.position = Along(-40, 100);
+        Play.Wait(7);
+        Assert.Equal("1 / 2", Play.Text("LblCheckPoint"));
     }
 
     [Fact]

@@ -37,6 +37,7 @@ public class SelectTests
         Play.Click("ScenaVibora.ArowRight");
         Play.Click("MenuSelectControl.ClickBuyKart");
         Assert.Equal(MenuSelectControl.enSelectMenuState.ModifKart, Control.StateMenu);
+        Assert.Null(Play.Obj("BtnBuyKart"));
         Play.Click("MenuSelectControl.BackToMenuMethod");
         Play.Click("MenuSelectControl.BackToMenuMethod");
         Assert.Equal("50", Play.Saved("score"));
