@@ -36,9 +36,9 @@ public class AudioKartControl : MonoBehaviour
         }
         if (revsRangeFromClip >= 1.5f && _isStart)
         {
-            // ULerp(1, 2, speed) equals 1 + speed, so here it is at least 2.5 and Min brings it to
-            // 1. For example, speed 1.5 gives 2.5, then 1, then a pitch of 1.5.
-            float pitch = ULerp(1f, 2f, m_CarController.speed);    
+            // The pitch follows the share of top speed: ULerp(0.5, 1, speed / top) times 1.5, so
+            // from 0.75 up to 1.5 at top speed. For example, half of top speed gives 1.125.
+            float pitch = ULerp(0.5f, 1f, m_CarController.speed / m_CarController.m_Topspeed);    
             pitch = Mathf.Min(1f, pitch);
             SoundOnScene.pitch = pitch * 1.5f;
         }
@@ -102,7 +102,7 @@ public class AudioKartControl : MonoBehaviour
         AudioSource source = gameObject.AddComponent<AudioSource>();
         source.clip = clip;
 
-        source.volume = 0f;
+        source.volume = 1f;
         source.loop = true;
 
         // This randomises the cars engine sounds without having to load in different sounds. 

@@ -33,10 +33,9 @@ public class CustomAudioSource : MonoBehaviour
             // The inspector volume is the base value that the user volume multiplies, so 0.8 × 0.5
             // gives 0.4.
             preferredVolume = source.volume;
+            HandleSoundVolumeChanged();
 
             if (ForceSpartialBlend) source.spatialBlend = 1;
-
-            Subscribe();
 
             if (AutoPlay)
             {
@@ -62,6 +61,11 @@ public class CustomAudioSource : MonoBehaviour
             // Without an AudioSource the component removes itself.
             Destroy(this);
         }
+    }
+
+    void OnEnable()
+    {
+        Subscribe();
     }
 
     void OnDisable()
@@ -154,6 +158,7 @@ public class CustomAudioSource : MonoBehaviour
     public void Stop()
     {
         CancelInvoke("Play");
+        CancelInvoke("Play_Internal");
 
         if (!source)
         {
@@ -167,15 +172,21 @@ public class CustomAudioSource : MonoBehaviour
 
     public void Pause()
     {
+        // A start still pending, after the delay or between loop clips, waits for Resume too.
+        if (IsInvoking("Play") || IsInvoking("Play_Internal"))
+        {
+            needToContinue = true;
+        }
         CancelInvoke("Play");
+        CancelInvoke("Play_Internal");
 
         if (!source)
         {
             source = GetComponent<AudioSource>();
         }
 
-        // needToContinue is set only if sound was actually playing, so Resume never starts a sound
-        // that was stopped.
+        // needToContinue is set only if sound was playing or about to start, so Resume never
+        // starts a sound that was stopped.
         if (source.isPlaying)
         {
             needToContinue = true;

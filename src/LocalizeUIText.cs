@@ -15,7 +15,7 @@ public class LocalizeUIText : MonoBehaviour
         {
             text = GetComponent<Text>();
             // The text is hidden until localized, so the raw key is never shown.
-            text.enabled = false;
+            if (text) text.enabled = false;
         }
 
         if (!text)

@@ -724,7 +724,7 @@ public class MenuSelectControl : MonoBehaviour
 			{
 				// Only a shortage of score triggers the warning. When the stat is at its limit but
 				// the score is enough, the click does nothing.
-				if (ScorePlayer - COST_MODIF_ENGINE <= 1)
+				if (ScorePlayer - COST_MODIF_ENGINE < 0)
 				{
 					isLowScore = true;
 					SoundPlayer.Instance.Play(_AudioNotAccess, 1f);
@@ -752,7 +752,7 @@ public class MenuSelectControl : MonoBehaviour
 			}
 			else
 			{
-				if (ScorePlayer - COST_MODIF_BOOST <= 1)
+				if (ScorePlayer - COST_MODIF_BOOST < 0)
 				{
 					isLowScore = true;
 					SoundPlayer.Instance.Play(_AudioNotAccess, 1f);
@@ -780,7 +780,7 @@ public class MenuSelectControl : MonoBehaviour
 			}
 			else
 			{
-				if (ScorePlayer - COST_MODIF_MASS <= 1)
+				if (ScorePlayer - COST_MODIF_MASS < 0)
 				{
 					isLowScore = true;
 					SoundPlayer.Instance.Play(_AudioNotAccess, 1f);

@@ -114,14 +114,14 @@ public class MissionControl : MonoBehaviour
         {
 
             _TimeMission -= Time.deltaTime;
-            // The bar value is remaining seconds over 830, e.g. 415 seconds left gives 0.5; any
-            // checkpoint bonus is added on top of that.
-            AmountMission = _TimeMission / 830f;
+            // The bar value is remaining seconds over the task's seconds, e.g. 415 of 830 seconds
+            // left gives 0.5; a checkpoint bonus is a share of the bar added to the remaining time.
+            AmountMission = _TimeMission / DataTasksForRace.ListTasks[MenuSelectControl.NumberSelectTask].CountSubtasks;
 
             //бонус за чекпоинт
-            AmountMission += Player.BonusCheckpoints;
-            // The checkpoint bonus is consumed here so it is added only once; it is lost on the
-            // next frame because AmountMission is recomputed from the time.
+            _TimeMission += Player.BonusCheckpoints * DataTasksForRace.ListTasks[MenuSelectControl.NumberSelectTask].CountSubtasks;
+            // The checkpoint bonus is consumed here so it is added only once; the bar shows it
+            // from the next frame on.
             Player.BonusCheckpoints = 0;
 
 
@@ -207,9 +207,9 @@ public class MissionControl : MonoBehaviour
         {
             if (!Player.isPlayerOnTrack)
             {
-                // This is charged every frame the kart is off the track, at CountCompl/1000 per
-                // frame, so the loss depends on frame rate and on CountCompl.
-                AmountMission -= Player.CountCompl / 1000f;
+                // This is charged while the kart is off the track, at CountCompl/1000 per frame of
+                // 1/30 s, so the loss per second depends on CountCompl, not on the frame rate.
+                AmountMission -= Player.CountCompl / 1000f * 30f * Time.deltaTime;
 
                 if (AmountMission <= 0)
                 {

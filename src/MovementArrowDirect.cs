@@ -24,9 +24,9 @@ public class MovementArrowDirect : MonoBehaviour
 			if ((StepMove <= StartMove)) {
 				StepMove = EndMove;	
 			} else {
-				// This uses the fixed timestep rather than the frame time, so the scroll speed per
-				// second depends on the frame rate.
-				StepMove -= Time.fixedDeltaTime * CoefStep;	
+				// This uses the frame time, so the scroll speed per second is the same at any frame
+				// rate.
+				StepMove -= Time.deltaTime * CoefStep;	
 			}
 		
 			GetComponent<Renderer> ().material.SetTextureOffset ("_MainTex", new Vector2 (StepMove, 0));

@@ -86,10 +86,10 @@ public class Player : MonoBehaviour
         {
           
             GameObject PartKart = GameObject.FindWithTag("PartKartForColor");
-            if (PartKart.activeSelf)
+            if (PartKart && PartKart.activeSelf && DataAboutKarts.Karts != null)
             {
-                // The kart's chosen colour is reapplied every frame; FindWithTag must find an
-                // object or this throws.
+                // The kart's chosen colour is reapplied every frame while the part is found and
+                // kart data is loaded.
                 PartKart.GetComponent<Renderer>().material.color = DataAboutKarts.Karts[ScenaVibora.NumberKart].ColorKart;
             }
 

@@ -71,9 +71,8 @@ public class SwipeControl : MonoBehaviour
 
             if (difX > Sens)
             {
-            	// OnRight gets the real offset. The other three events are raised after the fields
-            	// are reset, so they always receive (0,0). Every event needs a subscriber, because
-            	// invoking a null event throws.
+            	// Each event is raised before the fields are reset, so it gets the real offset.
+            	// Every event needs a subscriber, because invoking a null event throws.
             	OnRight(new Vector2(difX, difY));            
                 nowX = 0;
                 nowY = 0;
@@ -90,6 +89,7 @@ public class SwipeControl : MonoBehaviour
 
             if (difY > Sens)
             {                            	
+				OnUp(new Vector2(difX, difY));
                 nowX = 0;
                 nowY = 0;
                 difX = 0;
@@ -98,11 +98,11 @@ public class SwipeControl : MonoBehaviour
                 startY = 0;
                 calculate = false;                
                 mobU = true;
-				OnUp(new Vector2(difX, difY));
             }
 
             if (difX < -Sens)
             {                                        
+				OnLeft(new Vector2(difX, difY));
                 nowX = 0;
                 nowY = 0;
                 difX = 0;
@@ -111,11 +111,11 @@ public class SwipeControl : MonoBehaviour
                 startY = 0;
                 calculate = false;                
                 mobL = true;
-				OnLeft(new Vector2(difX, difY));
             }
 
             if (difY < -Sens)
             {                                      	
+				OnDown(new Vector2(difX, difY));
                 nowX = 0;
                 nowY = 0;
                 difX = 0;
@@ -124,7 +124,6 @@ public class SwipeControl : MonoBehaviour
                 startY = 0;
                 calculate = false;                
                 mobD = true;
-				OnDown(new Vector2(difX, difY));
             }
         }
 

@@ -53,7 +53,7 @@ public class MenuTests
     [Fact]
     public void Job4SettingsHidesTheWidgetsAndSoundReachesEveryPlayer()
     {
-        Play.Start("firstrun=1", Play.Today);
+        Play.Start("firstrun=1", Play.Today, "soundvolume=0.5");
         Play.Click("SceneMenuUpdate.SettingsMethod");
         Assert.Equal(NMenu.NMenuState.Settings, NMenu.Instance.State);
         Assert.Null(Play.Obj("WidgtLevel"));
@@ -62,6 +62,7 @@ public class MenuTests
 
         AudioSource ambience = Play.Find<CustomAudioSource>().GetComponent<AudioSource>();
         Assert.True(ambience.enabled);
+        Assert.Equal(0.5f, ambience.volume);
         var output = new StringWriter();
         TextWriter before = Console.Out;
         Console.SetOut(output);

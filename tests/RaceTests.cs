@@ -54,7 +54,8 @@ public class RaceTests
         Assert.True(float.Parse(Play.Text("LblTime")) > 2.9f);
         Assert.Equal("0 / 4", Play.Text("LblCheckPoint"));
         Assert.True(Play.Find<VignetteAndChromaticAberration>().blur > 0.1f);
-        Assert.Equal(1.5f, kart.GetComponent<AudioSource>().pitch);
+        Assert.InRange(kart.GetComponent<AudioSource>().pitch, 1f, 1.45f);
+        Assert.Equal(1f, kart.GetComponent<AudioSource>().volume);
 
         Play.Click("ImputController.Tormoz");
         Play.Wait(3);
@@ -72,6 +73,12 @@ public class RaceTests
         Assert.NotNull(Play.Obj("BtnLeft"));
         Assert.True(kart.GetComponent<CarController>().speed > 5f);
         Assert.Single(kart.GetComponents<AudioSource>());
+
+        // Without the tagged part the race goes on.
+        kart.transform.Find("PartKartForColor").gameObject.SetActive(false);
+        float time = Player.Timer;
+        Play.Wait(0.5f);
+        Assert.True(Player.Timer > time);
     }
 
     [Fact]
@@ -120,6 +127,14 @@ public class RaceTests
         Play.DriveUntil(() => Player.Combo == 1, 5);
         Play.Wait(0.1f);
         Assert.Equal(0.5f, Play.Obj("SprtMission").GetComponent<UISprite>().fillAmount);
+
+        // Off the road the verge mission loses the same share a second at any frame rate.
+        Play.Race(0, 5, "mylevel=10");
+        Play.Kart().transform.position = Along(20, 30);
+        Play.Wait(0.2f);
+        float before = MissionControl.AmountMission;
+        for (int i = 0; i < 60; i++) Engine.Step(1f / 60f);
+        Assert.Equal(0.03f, before - MissionControl.AmountMission, 3);
     }
 
     [Fact]
@@ -216,6 +231,21 @@ public class RaceTests
         Assert.True(ambience.isPlaying);
         Assert.False(kart.GetComponent<AudioSource>().mute);
         Assert.NotEqual(at, kart.transform.position);
+
+        // A delayed start waits out a stop, and a pause until the resume.
+        CustomAudioSource custom = ambience.GetComponent<CustomAudioSource>();
+        custom.DelayedStart = 0.5f;
+        custom.Play();
+        custom.Stop();
+        Play.Wait(1);
+        Assert.False(ambience.isPlaying);
+        custom.Play();
+        Play.Click("NGameMenu.ClickPause");
+        Play.Wait(1);
+        Assert.False(ambience.isPlaying);
+        Play.Click("NGameMenu.ClickResume");
+        Play.Wait(0.1f);
+        Assert.True(ambience.isPlaying);
     }
 
     [Fact]
