@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void Job1StatsShowSavedScoreLevelProgressBestScoreAndBestTime()
+    public void StatsShowSavedScoreLevelProgressBestScoreAndBestTime()
     {
         Play.Start("score=500", "mylevel=3", "progresstolevel=0.4", "Score=777", "Time=42.5", "firstrun=1", Play.Today);
         Play.Wait(0.1f);
@@ -18,7 +18,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job2PlayGoesToTheTutorialRaceFirstAndToTheSelectionLater()
+    public void PlayGoesToTheTutorialRaceFirstAndToTheSelectionLater()
     {
         Play.Start();
         ScenaVibora.NumberKart = 3;
@@ -35,7 +35,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job3DailyBonusAddsOnceADayAndCloses()
+    public void DailyBonusAddsOnceADayAndCloses()
     {
         Play.Start("score=10");
         Play.Wait(1);
@@ -51,7 +51,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job4SettingsHidesTheWidgetsAndSoundReachesEveryPlayer()
+    public void SettingsHidesTheWidgetsAndSoundReachesEveryPlayer()
     {
         Play.Start("firstrun=1", Play.Today, "soundvolume=0.5");
         Play.Click("SceneMenuUpdate.SettingsMethod");

@@ -12,7 +12,7 @@ public class RaceTests
     static Vector3 Along(float x, float z) { return Play.Track().transform.position + new Vector3(x, 0.5f, z); }
 
     [Fact]
-    public void Job11SetUpPlacesOnlyTheChosenTrackAndKartAndWaitsForTheTutorial()
+    public void SetUpPlacesOnlyTheChosenTrackAndKartAndWaitsForTheTutorial()
     {
         Play.Select("mylevel=3", "slide1=<track>2</track><task>0</task>");
         Play.Click("ScenaVibora.ArowRight");
@@ -43,7 +43,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Job12PedalsDriveTheKartAndTheHudBlurAndEngineSoundFollow()
+    public void PedalsDriveTheKartAndTheHudBlurAndEngineSoundFollow()
     {
         Play.Race(0, 0);
         GameObject kart = Play.Kart();
@@ -82,7 +82,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Job13CheckpointsCountInOrderAndOpenTheFinishAndLapsCountOnCircles()
+    public void CheckpointsCountInOrderAndOpenTheFinishAndLapsCountOnCircles()
     {
         Play.Race(0, 0);
         GameObject kart = Play.Kart();
@@ -114,7 +114,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Job14CollectingItemsFillsTheMissionBar()
+    public void CollectingItemsFillsTheMissionBar()
     {
         Play.Race(0, 1);
         Assert.NotNull(Play.Obj("IconMission2"));
@@ -138,7 +138,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Job15RammingAnAiKartScoresWithSparksAndAStuckAiKartRespawns()
+    public void RammingAnAiKartScoresWithSparksAndAStuckAiKartRespawns()
     {
         Player.ScoreModification = 2;
         Play.Race(0, 0);
@@ -159,7 +159,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Job16FarOffTheRoadACountdownPutsTheKartBack()
+    public void FarOffTheRoadACountdownPutsTheKartBack()
     {
         Play.Race(0, 0);
         GameObject kart = Play.Kart();
@@ -180,7 +180,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Job17TheFinishDrainsTheBarsIntoScoreLevelAndBestsAndOpensTheNextTask()
+    public void TheFinishDrainsTheBarsIntoScoreLevelAndBestsAndOpensTheNextTask()
     {
         Play.Race(0, 0, "score=100", "progresstolevel=0.5");
         Play.DriveUntil(() => Play.Obj("WdgtWinner") != null);
@@ -202,7 +202,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Job18PauseStopsTheRaceAndItsSoundAndResumeGoesOn()
+    public void PauseStopsTheRaceAndItsSoundAndResumeGoesOn()
     {
         Play.Race(0, 0);
         GameObject kart = Play.Kart();
@@ -249,7 +249,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Job19TrackEffectsRun()
+    public void TrackEffectsRun()
     {
         Play.Race(0, 0);
         GameObject kart = Play.Kart();
@@ -288,7 +288,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void Job20UiHelpersRun()
+    public void UiHelpersRun()
     {
         Play.Start("firstrun=1", Play.Today);
         Play.Wait(1);

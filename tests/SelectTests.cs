@@ -6,7 +6,7 @@ public class SelectTests
     static MenuSelectControl Control { get { return MenuSelectControl.Inst; } }
 
     [Fact]
-    public void Job5BrowsingWrapsAroundAndShowsStatsLockAndButtons()
+    public void BrowsingWrapsAroundAndShowsStatsLockAndButtons()
     {
         Play.Select("mylevel=3");
         Play.Click("ScenaVibora.ArowLeft");
@@ -31,7 +31,7 @@ public class SelectTests
     }
 
     [Fact]
-    public void Job6BuyingAKartForScorePersistsAndTooLittleScorePulses()
+    public void BuyingAKartForScorePersistsAndTooLittleScorePulses()
     {
         Play.Select("mylevel=3", "score=2300");
         Play.Click("ScenaVibora.ArowRight");
@@ -57,7 +57,7 @@ public class SelectTests
     }
 
     [Fact]
-    public void Job7UpgradesCostScoreAndAreRestoredOnTheNextVisit()
+    public void UpgradesCostScoreAndAreRestoredOnTheNextVisit()
     {
         Play.Select("score=1000");
         Play.Click("ScenaVibora.ArowLeft");
@@ -81,7 +81,7 @@ public class SelectTests
     }
 
     [Fact]
-    public void Job8PaintIsKeptAndRestored()
+    public void PaintIsKeptAndRestored()
     {
         Play.Select();
         Play.Click("MenuSelectControl.ClickNextStep");
@@ -95,7 +95,7 @@ public class SelectTests
     }
 
     [Fact]
-    public void Job9StepsGoOneAtATimeBothWays()
+    public void StepsGoOneAtATimeBothWays()
     {
         Play.Select("score=40");
         Play.Click("MenuSelectControl.ClickNextStep");
@@ -111,7 +111,7 @@ public class SelectTests
     }
 
     [Fact]
-    public void Job10EachSlideKeepsItsTrackAndTaskAndTheHighlightsGlide()
+    public void EachSlideKeepsItsTrackAndTaskAndTheHighlightsGlide()
     {
         Play.Select("mylevel=2");
         Play.Click("MenuSelectControl.ClickNextStep");
