@@ -237,7 +237,7 @@ public class Player : MonoBehaviour
                 //взрыв
                 foreach (ContactPoint contact in Col.contacts)
                 {
-                    GameObject IskraSII = Instantiate(Part, contact.point, Quaternion.LookRotation(contact.normal, Vector3.up)) as GameObject;
+                    GameObject IskraSII = Instantiate(Part, contact.point, Quaternion.LookRotation(contact.normal, Vector3.up));
                     // Sparks are parented to the kart so they follow it.
                     IskraSII.transform.parent = gameObject.transform;
                 }
@@ -255,7 +255,7 @@ public class Player : MonoBehaviour
                 //взрыв
                 foreach (ContactPoint contact in Col.contacts)
                 {
-                    GameObject IskraSII = Instantiate(Part, contact.point, Quaternion.LookRotation(contact.normal, Vector3.up)) as GameObject;
+                    GameObject IskraSII = Instantiate(Part, contact.point, Quaternion.LookRotation(contact.normal, Vector3.up));
                     IskraSII.transform.parent = gameObject.transform;
                 }
                 Agro = true;
@@ -272,7 +272,7 @@ public class Player : MonoBehaviour
                 //взрыв
                 foreach (ContactPoint contact in Col.contacts)
                 {
-                    GameObject IskraSII = Instantiate(Part, contact.point, Quaternion.LookRotation(contact.normal, Vector3.up)) as GameObject;
+                    GameObject IskraSII = Instantiate(Part, contact.point, Quaternion.LookRotation(contact.normal, Vector3.up));
                     IskraSII.transform.parent = gameObject.transform;
                 }
                 Agro = true;
@@ -292,7 +292,7 @@ public class Player : MonoBehaviour
             {
                 foreach (ContactPoint contact in Col.contacts)
                 {
-                    GameObject IskraSII = Instantiate(Part, contact.point, Quaternion.LookRotation(contact.normal, Vector3.up)) as GameObject;
+                    GameObject IskraSII = Instantiate(Part, contact.point, Quaternion.LookRotation(contact.normal, Vector3.up));
                     IskraSII.transform.parent = gameObject.transform;
                     // The hit sound plays once for every contact point.
                     SoundPlayer.Instance.Play("Hit");

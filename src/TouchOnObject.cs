@@ -63,12 +63,12 @@ public class TouchOnObject : MonoBehaviour
     {
         SoundPlayer.Instance.Play(_AudioClick, 1);
         // Each swipe page holds three slots, so page 2 shifts the slot index by 6.
-        NumberSelect = (int)DataTasksType.Task1 + MenuSelectControl.IndexSwipe * 3;
+        NumberSelect = DataTasksType.Task1 + MenuSelectControl.IndexSwipe * 3;
         isClick = true;
         MenuSelectControl.NumberSelectTask = DataTasksType.Task1;
-        MenuSelectControl.Inst.ArrNumberTasks[MenuSelectControl.IndexSwipe] = (int)MenuSelectControl.NumberSelectTask;
+        MenuSelectControl.Inst.ArrNumberTasks[MenuSelectControl.IndexSwipe] = MenuSelectControl.NumberSelectTask;
         PlayerPrefsController.SavePositionInSelectTask(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                        ((int)MenuSelectControl.NumberSelectTask).ToString());
+                                                        MenuSelectControl.NumberSelectTask.ToString());
     }
 
     public void OnSelectTask2()
@@ -77,12 +77,12 @@ public class TouchOnObject : MonoBehaviour
         if (DataTasksForRace.ListTasks[1].LevelTask <= _LevelPlayer)
         {
             SoundPlayer.Instance.Play(_AudioClick, 1);
-            NumberSelect = (int)DataTasksType.Task2 + MenuSelectControl.IndexSwipe * 3;
+            NumberSelect = DataTasksType.Task2 + MenuSelectControl.IndexSwipe * 3;
             isClick = true;
             MenuSelectControl.NumberSelectTask = DataTasksType.Task2;
-            MenuSelectControl.Inst.ArrNumberTasks[MenuSelectControl.IndexSwipe] = (int)MenuSelectControl.NumberSelectTask;
+            MenuSelectControl.Inst.ArrNumberTasks[MenuSelectControl.IndexSwipe] = MenuSelectControl.NumberSelectTask;
             PlayerPrefsController.SavePositionInSelectTask(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe], 
-                                                        ((int)MenuSelectControl.NumberSelectTask).ToString());
+                                                        MenuSelectControl.NumberSelectTask.ToString());
         }
     }
 
@@ -93,7 +93,7 @@ public class TouchOnObject : MonoBehaviour
             SoundPlayer.Instance.Play(_AudioClick, 1);
             // This choice goes to neither ArrNumberTasks nor PlayerPrefs, and the slot ignores the
             // page offset.
-            NumberSelect = (int)DataTasksType.Task3;
+            NumberSelect = DataTasksType.Task3;
             isClick = true;
             MenuSelectControl.NumberSelectTask = DataTasksType.Task3;
         }
@@ -107,9 +107,9 @@ public class TouchOnObject : MonoBehaviour
             NumberSelect = 2 + MenuSelectControl.IndexSwipe * 3;
             isClick = true;
             MenuSelectControl.NumberSelectTask = DataTasksType.Task4;
-            MenuSelectControl.Inst.ArrNumberTasks[MenuSelectControl.IndexSwipe] = (int)MenuSelectControl.NumberSelectTask;
+            MenuSelectControl.Inst.ArrNumberTasks[MenuSelectControl.IndexSwipe] = MenuSelectControl.NumberSelectTask;
             PlayerPrefsController.SavePositionInSelectTask(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe], 
-                                                            ((int)MenuSelectControl.NumberSelectTask).ToString());
+                                                            MenuSelectControl.NumberSelectTask.ToString());
         }
     }
 
@@ -118,7 +118,7 @@ public class TouchOnObject : MonoBehaviour
         if (DataTasksForRace.ListTasks[4].LevelTask <= _LevelPlayer)
         {
             SoundPlayer.Instance.Play(_AudioClick, 1);
-            NumberSelect = (int)DataTasksType.Task5;
+            NumberSelect = DataTasksType.Task5;
             isClick = true;
             MenuSelectControl.NumberSelectTask = DataTasksType.Task5;
         }
@@ -129,7 +129,7 @@ public class TouchOnObject : MonoBehaviour
         if (DataTasksForRace.ListTasks[5].LevelTask <= _LevelPlayer)
         {
             SoundPlayer.Instance.Play(_AudioClick, 1);
-            NumberSelect = (int)DataTasksType.Task6;
+            NumberSelect = DataTasksType.Task6;
             isClick = true;
             MenuSelectControl.NumberSelectTask = DataTasksType.Task6;
         }

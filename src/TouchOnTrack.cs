@@ -68,117 +68,117 @@ public class TouchOnTrack : MonoBehaviour {
                     SoundPlayer.Instance.Play(_AudioClick, 1);
                     // NumberSelect indexes UITrack, so UITrack needs an entry for every DataTracks
                     // value used in this switch.
-                    NumberSelect = (int)DataTracks.Track1;
+                    NumberSelect = DataTracks.Track1;
                     isClick = true;
-                    MenuSelectControl.NumberSelectTrack = (int)NumberSelect;
+                    MenuSelectControl.NumberSelectTrack = NumberSelect;
 
-                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = (int)NumberSelect;
+                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = NumberSelect;
                     // This uses the same per-page key array as the task choice, but passes it to
                     // SavePositionInSelectTrack.
                     PlayerPrefsController.SavePositionInSelectTrack(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                                   ((int)NumberSelect).ToString());
+                                                                   NumberSelect.ToString());
                 }
                 break;
                 
 			case 1 :
                 {
                         SoundPlayer.Instance.Play(_AudioClick, 1);
-                        NumberSelect = (int)DataTracks.Track2;
+                        NumberSelect = DataTracks.Track2;
                         isClick = true;
-                        MenuSelectControl.NumberSelectTrack = (int)NumberSelect;
+                        MenuSelectControl.NumberSelectTrack = NumberSelect;
 
-                        MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = (int)NumberSelect;
+                        MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = NumberSelect;
                         PlayerPrefsController.SavePositionInSelectTrack(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                                       ((int)NumberSelect).ToString());
+                                                                       NumberSelect.ToString());
                 }
                 break;
                 
 			case 2 :
                 {
                         SoundPlayer.Instance.Play(_AudioClick, 1);
-                        NumberSelect = (int)DataTracks.Track3;
+                        NumberSelect = DataTracks.Track3;
                         isClick = true;
-                        MenuSelectControl.NumberSelectTrack = (int)NumberSelect;
+                        MenuSelectControl.NumberSelectTrack = NumberSelect;
 
-                        MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = (int)NumberSelect;
+                        MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = NumberSelect;
                         PlayerPrefsController.SavePositionInSelectTrack(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                                        ((int)NumberSelect).ToString());
+                                                                        NumberSelect.ToString());
                 }
                 break;
                 
 			case 3 :
                 {
                     SoundPlayer.Instance.Play(_AudioClick, 1);
-                    NumberSelect = (int)DataTracks.Track4;
+                    NumberSelect = DataTracks.Track4;
                     isClick = true;
-                    MenuSelectControl.NumberSelectTrack = (int)NumberSelect;
-                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = (int)NumberSelect;
+                    MenuSelectControl.NumberSelectTrack = NumberSelect;
+                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = NumberSelect;
                     PlayerPrefsController.SavePositionInSelectTrack(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                                    ((int)NumberSelect).ToString());
+                                                                    NumberSelect.ToString());
                 }
                 break;
                 
 			case 4 :
                 {
                         SoundPlayer.Instance.Play(_AudioClick, 1);
-                        NumberSelect = (int)DataTracks.Track5;
+                        NumberSelect = DataTracks.Track5;
                         isClick = true;
-                        MenuSelectControl.NumberSelectTrack = (int)NumberSelect;
-                        MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = (int)NumberSelect;
+                        MenuSelectControl.NumberSelectTrack = NumberSelect;
+                        MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = NumberSelect;
                         PlayerPrefsController.SavePositionInSelectTrack(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                                        ((int)NumberSelect).ToString());
+                                                                        NumberSelect.ToString());
                 }
                 break;
                 
 			case 5 :
                 {
                         SoundPlayer.Instance.Play(_AudioClick, 1);
-                        NumberSelect = (int)DataTracks.Track6;
+                        NumberSelect = DataTracks.Track6;
                         isClick = true;
-                        MenuSelectControl.NumberSelectTrack = (int)NumberSelect;
+                        MenuSelectControl.NumberSelectTrack = NumberSelect;
 
-                        MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = (int)NumberSelect;
+                        MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = NumberSelect;
                         PlayerPrefsController.SavePositionInSelectTrack(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                                        ((int)NumberSelect).ToString());
+                                                                        NumberSelect.ToString());
                 }
                 break;
 
             case 6 :
                 {
                     SoundPlayer.Instance.Play(_AudioClick, 1);
-                    NumberSelect = (int)DataTracks.Track7;
+                    NumberSelect = DataTracks.Track7;
                     isClick = true;
-                    MenuSelectControl.NumberSelectTrack = (int)NumberSelect;
+                    MenuSelectControl.NumberSelectTrack = NumberSelect;
 
-                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = (int)NumberSelect;
+                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = NumberSelect;
                     PlayerPrefsController.SavePositionInSelectTrack(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                                    ((int)NumberSelect).ToString());
+                                                                    NumberSelect.ToString());
                 }
                 break;
 
             case 7 :
                 {
                     SoundPlayer.Instance.Play(_AudioClick, 1);
-                    NumberSelect = (int)DataTracks.Track8;
+                    NumberSelect = DataTracks.Track8;
                     isClick = true;
-                    MenuSelectControl.NumberSelectTrack = (int)NumberSelect;
+                    MenuSelectControl.NumberSelectTrack = NumberSelect;
 
-                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = (int)NumberSelect;
+                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = NumberSelect;
                     PlayerPrefsController.SavePositionInSelectTrack(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                                    ((int)NumberSelect).ToString());
+                                                                    NumberSelect.ToString());
                 }
                 break;
 
             case 8 :
                 {
                     SoundPlayer.Instance.Play(_AudioClick, 1);
-                    NumberSelect = (int)DataTracks.Track9;
+                    NumberSelect = DataTracks.Track9;
                     isClick = true;
-                    MenuSelectControl.NumberSelectTrack = (int)NumberSelect;
+                    MenuSelectControl.NumberSelectTrack = NumberSelect;
 
-                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = (int)NumberSelect;
+                    MenuSelectControl.Inst.ArrNumberTracks[MenuSelectControl.IndexSwipe] = NumberSelect;
                     PlayerPrefsController.SavePositionInSelectTrack(PlayerPrefsController.KeyPrefsSelectTrackTask[MenuSelectControl.IndexSwipe],
-                                                                    ((int)NumberSelect).ToString());
+                                                                    NumberSelect.ToString());
                 }
                 break;
 
