@@ -27,8 +27,8 @@ public class DetectPlayerOn : MonoBehaviour
 			}
 		}
 
-		// For task 5, each frame also sets CountCompl: 1 while over NotTrack, 0 while over Track.
-		if(MenuSelectControl.NumberSelectTask == 5)
+		// For Task6, each frame also sets CountCompl: 1 while over NotTrack, 0 while over Track.
+		if(MenuSelectControl.NumberSelectTask == DataTasksType.Task6)
 		{
 			if(Physics.Raycast(transform.position, -Vector3.up, out hit))
 			{

@@ -112,26 +112,26 @@ public class GUIController : MonoBehaviour {
 			SprtForegionMission.fillAmount = MissionControl.AmountMission;
 			LblScores.text  = Player.Score.ToString();
 
-			// These tasks blink the progress icon when the mission bar is low. Task 5 also gets
+			// These tasks blink the progress icon when the mission bar is low. Task6 also gets
 			// the off-track feedback.
-			if (MenuSelectControl.NumberSelectTask == 0 || MenuSelectControl.NumberSelectTask == 2 || MenuSelectControl.NumberSelectTask == 4 || MenuSelectControl.NumberSelectTask == 5) {
+			if (MenuSelectControl.NumberSelectTask == DataTasksType.Task1 || MenuSelectControl.NumberSelectTask == DataTasksType.Task3 || MenuSelectControl.NumberSelectTask == DataTasksType.Task5 || MenuSelectControl.NumberSelectTask == DataTasksType.Task6) {
 				ShowCriticalValue();
 			}
 
-			if (MenuSelectControl.NumberSelectTask == 1) {
+			if (MenuSelectControl.NumberSelectTask == DataTasksType.Task2) {
 				ShowPlusBonus ();
 				// ShowPlusBonus and ShowMessageToPlayer both gate on isPlusBonus. Only the delayed
 				// OffShowPlusBonus clears it, so both see the same value within a frame.
 				ShowMessageToPlayer("+5");
 			}
 
-			if (MenuSelectControl.NumberSelectTask == 3) {
+			if (MenuSelectControl.NumberSelectTask == DataTasksType.Task4) {
 				ShowPlusBonus();
 				// For example, a ScoreModification of 2 shows "+6".
 				ShowMessageToPlayer("+"+(Player.ScoreModification * 3).ToString());
 			}
 
-			if (MenuSelectControl.NumberSelectTask == 5) {
+			if (MenuSelectControl.NumberSelectTask == DataTasksType.Task6) {
 				ShowMinusBonus();
 			}
 		}

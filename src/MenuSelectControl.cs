@@ -342,7 +342,7 @@ public class MenuSelectControl : MonoBehaviour
 		// Task index 3 shares a slot with index 2, so each slide holds three task slots. For
 		// example, IndexSwipe 1 with task 3 gives offset 2 + 1 * 3 = 5, and task 1 gives 1 + 3 =
 		// 4.
-		int TaskOffset = NumberSelectTask == 3 ? NumberSelectTask - 1 : NumberSelectTask;
+		int TaskOffset = NumberSelectTask == DataTasksType.Task4 ? NumberSelectTask - 1 : NumberSelectTask;
 		int TrackOffset = TaskOffset + IndexSwipe * 3;
 		TouchOnObject.NumberSelect = TrackOffset;
 
@@ -380,8 +380,8 @@ public class MenuSelectControl : MonoBehaviour
 			WidgetModifColor.SetActive(false);
 			WidgetTasks.SetActive(true);
 			var CountTasks = DataTasksForRace.ListTasks.Count;
-			var LevelTask_1 = DataTasksForRace.ListTasks[1].LevelTask;
-			var LevelTask_2 = DataTasksForRace.ListTasks[3].LevelTask;
+			var LevelTask_1 = DataTasksForRace.ListTasks[DataTasksType.Task2].LevelTask;
+			var LevelTask_2 = DataTasksForRace.ListTasks[DataTasksType.Task4].LevelTask;
 
 			if (LevelTask_1 <= LevelPlayer)
 			{
@@ -394,9 +394,9 @@ public class MenuSelectControl : MonoBehaviour
 				UIListBlockTasks[0].SetActive(true);
 				UIListBlockTasks[2].SetActive(true);
 				UIListBlockTasks[4].SetActive(true);
-				UIListBlockTasks[0].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[1].LevelTask.ToString();
-				UIListBlockTasks[2].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[1].LevelTask.ToString();
-				UIListBlockTasks[4].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[1].LevelTask.ToString();
+				UIListBlockTasks[0].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[DataTasksType.Task2].LevelTask.ToString();
+				UIListBlockTasks[2].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[DataTasksType.Task2].LevelTask.ToString();
+				UIListBlockTasks[4].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[DataTasksType.Task2].LevelTask.ToString();
 			}
 
 			if (LevelTask_2 <= LevelPlayer)
@@ -410,9 +410,9 @@ public class MenuSelectControl : MonoBehaviour
 				UIListBlockTasks[1].SetActive(true);
 				UIListBlockTasks[3].SetActive(true);
 				UIListBlockTasks[5].SetActive(true);
-				UIListBlockTasks[1].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[3].LevelTask.ToString();
-				UIListBlockTasks[3].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[3].LevelTask.ToString();
-				UIListBlockTasks[5].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[3].LevelTask.ToString();
+				UIListBlockTasks[1].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[DataTasksType.Task4].LevelTask.ToString();
+				UIListBlockTasks[3].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[DataTasksType.Task4].LevelTask.ToString();
+				UIListBlockTasks[5].GetComponentInChildren<UILabel>().text = DataTasksForRace.ListTasks[DataTasksType.Task4].LevelTask.ToString();
 			}
 		}
 		else
@@ -602,8 +602,8 @@ public class MenuSelectControl : MonoBehaviour
 					this.BlockModif[i].enabled = true;
 				}
 				this.BtnSelectKart.SetActive(false);
-				this.BtnSelectKart.GetComponent<UISprite>().transform.localScale = new Vector3(1f, 1f, 1f);
-				this.BtnBuyKart.GetComponent<UISprite>().transform.localScale = new Vector3(1f, 1f, 1f);
+				this.BtnSelectKart.GetComponent<UISprite>().transform.localScale = Vector3.one;
+				this.BtnBuyKart.GetComponent<UISprite>().transform.localScale = Vector3.one;
 				this.BtnBuyKart.SetActive(false);
 				this.UIBlockKart.SetActive(true);
 				UIBlockKart.GetComponentInChildren<UILabel>().text = DataAboutKarts.Karts[ScenaVibora.NumberKart].KartLevel.ToString();
@@ -851,7 +851,7 @@ public class MenuSelectControl : MonoBehaviour
         else
         {
             SprtScore.GetComponent<TweenScale>().enabled = false;
-            SprtScore.transform.localScale = new Vector3(1f, 1f, 1f);
+            SprtScore.transform.localScale = Vector3.one;
         }
 	}
 

@@ -66,7 +66,7 @@ public class ScenaVibora : MonoBehaviour
 		NumberKart++;
 		if (NumberKart >= END_INDEX)
 		{
-			NumberKart = END_INDEX-END_INDEX;
+			NumberKart = BEGIN_INDEX;
 		}
 	}	
 	

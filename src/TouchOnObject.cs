@@ -74,7 +74,7 @@ public class TouchOnObject : MonoBehaviour
     public void OnSelectTask2()
     {
         // The task stays locked until the player's level reaches its LevelTask.
-        if (DataTasksForRace.ListTasks[1].LevelTask <= _LevelPlayer)
+        if (DataTasksForRace.ListTasks[DataTasksType.Task2].LevelTask <= _LevelPlayer)
         {
             SoundPlayer.Instance.Play(_AudioClick, 1);
             NumberSelect = DataTasksType.Task2 + MenuSelectControl.IndexSwipe * 3;
@@ -88,7 +88,7 @@ public class TouchOnObject : MonoBehaviour
 
     public void OnSelectTask3()
     {
-        if (DataTasksForRace.ListTasks[2].LevelTask <= _LevelPlayer)
+        if (DataTasksForRace.ListTasks[DataTasksType.Task3].LevelTask <= _LevelPlayer)
         {
             SoundPlayer.Instance.Play(_AudioClick, 1);
             // This choice goes to neither ArrNumberTasks nor PlayerPrefs, and the slot ignores the
@@ -100,7 +100,7 @@ public class TouchOnObject : MonoBehaviour
     }
     public void OnSelectTask4()
     {
-        if (DataTasksForRace.ListTasks[3].LevelTask <= _LevelPlayer)
+        if (DataTasksForRace.ListTasks[DataTasksType.Task4].LevelTask <= _LevelPlayer)
         {
             SoundPlayer.Instance.Play(_AudioClick, 1);
             // The highlight goes to the third slot of the current page.
@@ -115,7 +115,7 @@ public class TouchOnObject : MonoBehaviour
 
     public void OnSelectTask5()
     {
-        if (DataTasksForRace.ListTasks[4].LevelTask <= _LevelPlayer)
+        if (DataTasksForRace.ListTasks[DataTasksType.Task5].LevelTask <= _LevelPlayer)
         {
             SoundPlayer.Instance.Play(_AudioClick, 1);
             NumberSelect = DataTasksType.Task5;
@@ -126,7 +126,7 @@ public class TouchOnObject : MonoBehaviour
 
     public void OnSelectTask6()
     {
-        if (DataTasksForRace.ListTasks[5].LevelTask <= _LevelPlayer)
+        if (DataTasksForRace.ListTasks[DataTasksType.Task6].LevelTask <= _LevelPlayer)
         {
             SoundPlayer.Instance.Play(_AudioClick, 1);
             NumberSelect = DataTasksType.Task6;
