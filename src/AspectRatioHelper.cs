@@ -24,8 +24,7 @@ public class AspectRatioHelper : MonoBehaviour
 
         if (img.sprite != null)
         {
-            float aspect = img.sprite.rect.width / img.sprite.rect.height;
-            fitter.aspectRatio = aspect;
+            fitter.aspectRatio = img.sprite.rect.width / img.sprite.rect.height;
         }
     }
 

@@ -105,8 +105,8 @@ public class CamRotateOnFinish : MonoBehaviour
    void UpdateTimer()
    {
        _Score++;
-       // Zeroes the timer in one step, so the next AnimWin frame cancels this repeat.
-       Player.Timer -= Player.Timer;
+       // Zeroes the timer, so the next AnimWin frame cancels this repeat.
+       Player.Timer = 0;
    }
 
    void UpdateProgressMision()

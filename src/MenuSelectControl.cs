@@ -343,8 +343,7 @@ public class MenuSelectControl : MonoBehaviour
 		// example, IndexSwipe 1 with task 3 gives offset 2 + 1 * 3 = 5, and task 1 gives 1 + 3 =
 		// 4.
 		int TaskOffset = NumberSelectTask == DataTasksType.Task4 ? NumberSelectTask - 1 : NumberSelectTask;
-		int TrackOffset = TaskOffset + IndexSwipe * 3;
-		TouchOnObject.NumberSelect = TrackOffset;
+		TouchOnObject.NumberSelect = TaskOffset + IndexSwipe * 3;
 
 		TouchOnTrack.isClick = true;
 		TouchOnObject.isClick = true;
@@ -704,11 +703,10 @@ public class MenuSelectControl : MonoBehaviour
 	{
 		if (!DataAboutKarts.Karts[ScenaVibora.NumberKart].isBlock)
 		{
-			float CoefModifEngine = DataAboutKarts.MAX_ENGINE;
 			// The limit is tested against the value before the step is added. A kart still below
 			// MAX_ENGINE gets the full +12, so the result can go above MAX_ENGINE by less than one
 			// step.
-			if (CoefModifEngine >= DataAboutKarts.Karts[ScenaVibora.NumberKart].CharacterKar.MaxSpeed && ScorePlayer - COST_MODIF_ENGINE >= 0)
+			if (DataAboutKarts.MAX_ENGINE >= DataAboutKarts.Karts[ScenaVibora.NumberKart].CharacterKar.MaxSpeed && ScorePlayer - COST_MODIF_ENGINE >= 0)
 			{
 				var objectKart = DataAboutKarts.Karts[ScenaVibora.NumberKart];
 				objectKart.CharacterKar.MaxSpeed += COEF_MODIF_ENGINE;
@@ -737,10 +735,9 @@ public class MenuSelectControl : MonoBehaviour
 	{
 		if (!DataAboutKarts.Karts[ScenaVibora.NumberKart].isBlock)
 		{
-			float CoefModifBoost = DataAboutKarts.MAX_BOOST;
 			// Tested before adding, the same way as the engine upgrade. A kart still within
 			// MAX_BOOST gets the full +75.
-			if (CoefModifBoost >= DataAboutKarts.Karts[ScenaVibora.NumberKart].CharacterKar.FullTorqWheels && ScorePlayer - COST_MODIF_BOOST >= 0)
+			if (DataAboutKarts.MAX_BOOST >= DataAboutKarts.Karts[ScenaVibora.NumberKart].CharacterKar.FullTorqWheels && ScorePlayer - COST_MODIF_BOOST >= 0)
 			{
 				var objectKart = DataAboutKarts.Karts[ScenaVibora.NumberKart];
 				objectKart.CharacterKar.FullTorqWheels += COEF_MODIF_BOOST;
@@ -767,8 +764,7 @@ public class MenuSelectControl : MonoBehaviour
 		{
 			// Mass goes down by 13 per purchase, as long as the current value is still at least
 			// MIN_MASS before the step.
-			float CoefModifMass = DataAboutKarts.MIN_MASS;
-			if (CoefModifMass <= DataAboutKarts.Karts[ScenaVibora.NumberKart].CharacterKar.Downforce && ScorePlayer - COST_MODIF_MASS >= 0)
+			if (DataAboutKarts.MIN_MASS <= DataAboutKarts.Karts[ScenaVibora.NumberKart].CharacterKar.Downforce && ScorePlayer - COST_MODIF_MASS >= 0)
 			{
 				var objectKart = DataAboutKarts.Karts[ScenaVibora.NumberKart];
 				objectKart.CharacterKar.Downforce = objectKart.CharacterKar.Downforce - COEF_MODIF_MASS;

@@ -17,7 +17,7 @@ public class Perevorot : MonoBehaviour {
 		}
 	}
 	void OnCollisionStay (Collision Col){
-		Debug.Log (Col.gameObject.tag+"");
+		Debug.Log (Col.gameObject.tag);
 		if (Col.gameObject.tag == "Zeml9") {
 			// Counts down seconds of ground contact, one physics step per call.
 			ASASASAS -= Time.deltaTime;

@@ -201,7 +201,7 @@ public class Player : MonoBehaviour
             B4 = true;
         }
 
-                TimeLabel.text = string.Empty + Timer.ToString ("00.00");
+                TimeLabel.text = Timer.ToString ("00.00");
     }
 
 

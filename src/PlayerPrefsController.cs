@@ -88,8 +88,7 @@ public class PlayerPrefsController : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey(key_))
 		{
-			int value = PlayerPrefs.GetInt(key_);
-			return value;
+			return PlayerPrefs.GetInt(key_);
 		}
 		return 1;
 	}
@@ -422,8 +421,7 @@ public class PlayerPrefsController : MonoBehaviour
 			{
 				int a = src.IndexOf(PARSE_MODIF_COLOR_TAG) + PARSE_MODIF_COLOR_TAG.Length;
 				int b = src.IndexOf(PARSE_MODIF_COLOR_TAG_);
-				string value = src.Substring(a, b - a);
-				result = value;
+				result = src.Substring(a, b - a);
 			}			
 		}
 		

@@ -19,8 +19,8 @@ public class SceneMenuUpdate : MonoBehaviour
 	{
 		// These keys are "Score" and "Time", not PlayerPrefsController.KeyPrefsScore ("score").
 		// PlayerPrefs keys are case-sensitive.
-		Scor.text = "" + PlayerPrefs.GetInt("Score");
-		Tim.text = "" + PlayerPrefs.GetFloat("Time").ToString("00.00");
+		Scor.text = PlayerPrefs.GetInt("Score").ToString();
+		Tim.text = PlayerPrefs.GetFloat("Time").ToString("00.00");
 		SoundEnB.SetActive(!UserSettings.SoundEnabled);
 		SoundDisB.SetActive(UserSettings.SoundEnabled);
 	}
