@@ -22,19 +22,19 @@ public class AudioKartControl : MonoBehaviour
     {
         CheckSound();
 
-        float revsRangeFromClip = m_CarController.speed;
+        float speed = m_CarController.speed;
 
         // At 1.2 or below, every AudioSource on this object is destroyed, not only the engine one,
         // and at 1.5 or more the engine sound starts again. Between 1.2 and 1.5 nothing changes.
-        if (revsRangeFromClip <= 1.2f && _isStart)
+        if (speed <= 1.2f && _isStart)
         {
             StopSound();
         }
-        if (revsRangeFromClip >= 1.5f && !_isStart)
+        if (speed >= 1.5f && !_isStart)
         {
             StartSound();
         }
-        if (revsRangeFromClip >= 1.5f && _isStart)
+        if (speed >= 1.5f && _isStart)
         {
             // The pitch follows the share of top speed: ULerp(0.5, 1, speed / top) times 1.5, so
             // from 0.75 up to 1.5 at top speed. For example, half of top speed gives 1.125.

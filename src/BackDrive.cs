@@ -35,7 +35,7 @@ public class BackDrive : MonoBehaviour
     GameObject MestoPriRespe;
     GameObject LookPriRespe;
     public bool vpililsya;
-    private WaypointProgressTracker Balera;
+    private WaypointProgressTracker progressTracker;
 
 
      void Start()
@@ -49,7 +49,7 @@ public class BackDrive : MonoBehaviour
         prover_time = Random.Range(1.5f, 1.6f);
         randomValue = Random.Range(5f, 15f);
 
-       Balera=GetComponent<WaypointProgressTracker>();
+       progressTracker=GetComponent<WaypointProgressTracker>();
        
 
         MestoPriRespe = GameObject.FindWithTag("XXX");
@@ -67,7 +67,7 @@ public class BackDrive : MonoBehaviour
         if (timerStay >= 1.5f)
         {
             gameObject.transform.position = MestoPriRespe.transform.position;
-            gameObject.transform.LookAt(Balera.target.transform);
+            gameObject.transform.LookAt(progressTracker.target.transform);
             vpililsya = false;
             timerStay = 0;
         }
@@ -86,7 +86,7 @@ public class BackDrive : MonoBehaviour
     public void Perevorot()
     {
         gameObject.transform.position = MestoPriRespe.transform.position;
-        gameObject.transform.LookAt(Balera.target.transform);
+        gameObject.transform.LookAt(progressTracker.target.transform);
     }
 
     void OnCollisionStay(Collision Col)

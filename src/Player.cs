@@ -51,14 +51,14 @@ public class Player : MonoBehaviour
     GameObject LookPriRespe;
     public bool vpililsya;
 
-    WaypointProgressTracker Balera;
+    WaypointProgressTracker progressTracker;
 
     Rigidbody rig;
 
     // Use this for initialization
     void Start()
     {
-        Balera = GetComponent<WaypointProgressTracker>();
+        progressTracker = GetComponent<WaypointProgressTracker>();
         rig = gameObject.GetComponent<Rigidbody>();
 
         Timer = 0;
@@ -100,7 +100,7 @@ public class Player : MonoBehaviour
 
 
             //чекпоинт    
-            if (Balera.isLongDist)
+            if (progressTracker.isLongDist)
             {
                 CheackPoint.isCheckOn = false;
             }
@@ -320,7 +320,7 @@ public class Player : MonoBehaviour
         // Moves the kart to the respawn point facing its current waypoint target. Speed and
         // velocity are zeroed so it does not keep its old momentum.
         gameObject.transform.position = PlaceOnResp.transform.position;
-        gameObject.transform.LookAt(Balera.target.transform);
+        gameObject.transform.LookAt(progressTracker.target.transform);
 
         gameObject.GetComponent<UnityStandardAssets.Vehicles.Car.CarController>().speed = 0;
         rig.velocity = Vector3.zero;

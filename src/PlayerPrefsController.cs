@@ -208,23 +208,23 @@ public class PlayerPrefsController : MonoBehaviour
 	/// </summary>
 	public static int GetNumberBuyKart(string key_, int mabeNumber)
 	{
-		int alreadyBuyGuitars = 0;
+		int alreadyBuyKart = 0;
 		
 		if (PlayerPrefs.HasKey(key_))
 		{
-			string allBuyGuitars = PlayerPrefs.GetString(key_);
+			string allBuyKarts = PlayerPrefs.GetString(key_);
 			
-			if (allBuyGuitars.Contains(PARSE_SYMBOLE) && allBuyGuitars.Contains(mabeNumber.ToString()))
+			if (allBuyKarts.Contains(PARSE_SYMBOLE) && allBuyKarts.Contains(mabeNumber.ToString()))
 			{
-				alreadyBuyGuitars = mabeNumber;
+				alreadyBuyKart = mabeNumber;
 			}
 		}
 		else
 		{
-			alreadyBuyGuitars = -1;
+			alreadyBuyKart = -1;
 		}
 		
-		return alreadyBuyGuitars;
+		return alreadyBuyKart;
 	}
 		
 	/// <summary>

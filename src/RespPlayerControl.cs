@@ -15,7 +15,7 @@ public class RespPlayerControl : MonoBehaviour
 	
 	public GameObject[] MasRespPoints;
 	
-	private WaypointProgressTracker _Player;
+	private WaypointProgressTracker _PlayerWPTR;
 	
 	private GameObject  DefPlace;
 	
@@ -28,7 +28,7 @@ public class RespPlayerControl : MonoBehaviour
 		// Takes the kart model chosen on the selection screen, so ScenaVibora.NumberKart must
 		// already be set when this starts.
 		DefPlace = GameObject.FindWithTag("ZZZ");                               
-		_Player = GUIController.ListKartsModels[ScenaVibora.NumberKart].GetComponent<WaypointProgressTracker>();
+		_PlayerWPTR = GUIController.ListKartsModels[ScenaVibora.NumberKart].GetComponent<WaypointProgressTracker>();
 		_ObjPlayer = GUIController.ListKartsModels[ScenaVibora.NumberKart];
 	}
 	
@@ -55,16 +55,16 @@ public class RespPlayerControl : MonoBehaviour
 		// Move the kart first, then face it toward the next waypoint, then clear both the
 		// controller speed and the rigidbody velocity so the kart does not keep its old momentum.
 		_ObjPlayer.transform.position = DefPlace.transform.position;                
-		_ObjPlayer.transform.LookAt(_Player.target.transform);
+		_ObjPlayer.transform.LookAt(_PlayerWPTR.target.transform);
         _ObjPlayer.GetComponent<UnityStandardAssets.Vehicles.Car.CarController>().speed = 0.0f;                                
         _ObjPlayer.GetComponent<Rigidbody>().velocity = Vector3.zero;
 	}
 	private void ShowCriticalDistToTrack()
 	{
-		if(_Player  != null     && 
+		if(_PlayerWPTR  != null     && 
            _ObjPlayer != null)
         {
-            if (_Player.isLongDist && !Player.isPlayerOnTrack)
+            if (_PlayerWPTR.isLongDist && !Player.isPlayerOnTrack)
             {
                 LblTimerOut.enabled = true;
                 // Starts from 4 seconds, and the label shows the rounded remainder.

@@ -30,7 +30,7 @@ public class TrackControl : MonoBehaviour
     public DataTrack[] ListTracks;//Список трасс с состоянием
     public GameObject _MainCamera;
 
-    UnityStandardAssets.Utility.WaypointProgressTracker _Player;
+    UnityStandardAssets.Utility.WaypointProgressTracker _PlayerWPTR;
     GameObject _ObjPlayer;
 
 	void Awake () {
@@ -41,7 +41,7 @@ public class TrackControl : MonoBehaviour
     void Start()
     {
         // The player's kart is the entry at ScenaVibora.NumberKart in GUIController's kart array.
-        _Player = GUIController.GetMassModelOfKarts()[ScenaVibora.NumberKart].
+        _PlayerWPTR = GUIController.GetMassModelOfKarts()[ScenaVibora.NumberKart].
             GetComponent<UnityStandardAssets.Utility.WaypointProgressTracker>();
         _ObjPlayer = GUIController.GetMassModelOfKarts()[ScenaVibora.NumberKart];
 
@@ -75,7 +75,7 @@ public class TrackControl : MonoBehaviour
             }
 
             //Указать игроку свою точку маршрута от выбранной трассы
-            _Player.circuit = ListTracks[MenuSelectControl.NumberSelectTrack].
+            _PlayerWPTR.circuit = ListTracks[MenuSelectControl.NumberSelectTrack].
                 __ArrTracks.GetComponentInChildren<UnityStandardAssets.Utility.WaypointCircuit>();
 
             // The track root needs a direct child named "RespPlayer".

@@ -9,7 +9,7 @@ public class TramplinTrigger : MonoBehaviour
     private GameObject Play;
     private bool Poleteli;
 	private float SlowTimer = 0.5f;
-	private int A = 1;
+	private int NumberEntry = 1;
  
 
 	void Start () 
@@ -38,15 +38,15 @@ public class TramplinTrigger : MonoBehaviour
     private void OnTriggerEnter(Collider Col)
     {
 
-		if(Col.tag == "Player" && A == 1)
+		if(Col.tag == "Player" && NumberEntry == 1)
 		{
 			Poleteli = true;
-			A++;
+			NumberEntry++;
 		}
 
-		if(Col.tag == "AICar1" && A == 1)
+		if(Col.tag == "AICar1" && NumberEntry == 1)
 		{
-			A++;
+			NumberEntry++;
 		}
 
     }
